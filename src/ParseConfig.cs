@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
 
 
 //把文件信息写到表中
@@ -63,6 +65,17 @@ public class ResVerConfigMgr
     }
 
     private ResFilesConfig m_BaseConfig;
+
+    //读沙盒中的版本表，没有文件时保持原表
+    public void LoadBaseConfig()
+    {
+        string path = PriveVik.AssetDomain.Sandbox(PriveVik.AssetEnvDefine.VER_CONFIG);
+        if(!File.Exists(path))
+            return;
+        m_BaseConfig = JsonConvert.DeserializeObject<ResFilesConfig>(File.ReadAllText(path));
+        foreach(VerResFile item in m_BaseConfig.VerResFileList)
+            m_BaseConfig.VerResFileDic[item.file] = item;
+    }
 
 
     private List<string> m_SlientList = new List<string>();
