@@ -81,10 +81,8 @@ public class Startup : MonoBehaviour
 		}catch(Exception e)
 		{
 			Debug.Log(e.StackTrace);
-			if(onLoad != null)
-				onLoad(ab, tag);
 		}
-		if(onLoad != null)
+		if(onLoad != null && ab != null)
 			onLoad(ab, tag);
 		return ab;
 	}

@@ -40,13 +40,15 @@ public class LauncherTests
 	}
 
 	[Fact]
-	public void LaunchWithoutDllEntryLogsAndAddsNoDriver()
+	public void LaunchWithoutDllLogsAndAddsNoDriver()
 	{
 		NewSandbox("{\"VerResFileList\":[]}");
 		var errors = new StringWriter();
 		Console.SetError(errors);
 		Assert.Null(LaunchScene.Launch().GetComponent("Driver"));
 		Assert.Contains("[Startup] LoadAssetBundleFrom [Error] resFile == null", errors.ToString());
+		NewSandbox("{\"VerResFileList\":[{\"file\":\"ac_dll\",\"md5\":\"gone\"}]}");
+		Assert.Null(LaunchScene.Launch().GetComponent("Driver"));
 	}
 
 	[Fact]
