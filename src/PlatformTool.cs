@@ -37,10 +37,7 @@ public class PlatformTool
 
     static string getDeviceInfo()
     {
-        string result = null;
-        if(result == null)
-            result = SystemInfo.deviceUniqueIdentifier;
-        return result;
+        return SystemInfo.deviceUniqueIdentifier;
     }
 
     public static string GetLoginParam()
